@@ -8,6 +8,7 @@ public static class Example
 {
 	static GameObject weapon, trace, flash;
 	static MaterialGeneric crate;
+	static GameObject[] seen = {};
 
 	static GameObject Template (string name)
 	{
@@ -28,7 +29,6 @@ public static class Example
 	// Plays a frame and prints what the scripts did.
 	static void Step (string what, float deltaTime, params string[] buttons)
 	{
-		GameObject[] before = Engine.objects.ToArray();
 		Engine.Frame(deltaTime, buttons);
 		WeaponGeneric w = weapon.GetComponent<WeaponGeneric>();
 		Console.WriteLine("{0,-14} t={1:F1} rounds {2} magazines {3} {4,-6} clip {5,-6} fx [{6}] shells {7} crate {8} decals {9} wrecks {10}{11}",
@@ -36,7 +36,8 @@ public static class Example
 			new[] { "idle", "fire", "reload" }.FirstOrDefault(weapon.animation.IsPlaying) ?? "-",
 			string.Join(" ", new[] { trace, flash }.Where(g => g.activeSelf).Select(g => g.name)),
 			Count("Shell(Clone)"), crate ? crate.durability.ToString() : "gone", Count("Decal(Clone)"), Count("Wreck(Clone)"),
-			string.Concat(before.Where(g => !g).Select(g => ", destroyed " + g.name)));
+			string.Concat(seen.Where(g => !g).Select(g => ", destroyed " + g.name)));
+		seen = Engine.objects.ToArray();
 	}
 
 	public static void Main ()
