@@ -36,9 +36,7 @@ public class AmmoHolder
 	public virtual void incAmmo (int amount)
 	{
 		if (currentAmmoInHolder == 0) inReload = true; 
-		// Only the starting count is checked against maxInHolder, so a large amount can push the
-		// total past it.
-		if (currentAmmoInHolder < maxInHolder) currentAmmoInHolder = currentAmmoInHolder + amount;
+		if (currentAmmoInHolder < maxInHolder) currentAmmoInHolder = System.Math.Min(currentAmmoInHolder + amount, maxInHolder);
 	}
 
 	// уменьшение числа боезарядов в обойме. при обнулении обоймы уменьшаем счетчик числа обойм
@@ -76,7 +74,7 @@ public class AmmoHolder
 	// добавляем обойму
 	public virtual void addHolder (int amount) { 
 		if (currentHoldersNum == 0) inReload = true;
-		if (currentHoldersNum < maxHolders) currentHoldersNum = currentHoldersNum + amount;
+		if (currentHoldersNum < maxHolders) currentHoldersNum = System.Math.Min(currentHoldersNum + amount, maxHolders);
 	}
 	// удаляем обойму
 	public virtual void delHolder () 

@@ -12,7 +12,7 @@ public class TimedDestruction : MonoBehaviour
 	    // Becomes an absolute deadline; with onlyIfNotVisible, destruction also waits until no
 	    // camera sees the object.
 	    lifeTime += Time.time;
-	    ReadyToDestroy = !onlyIfNotVisible;
+	    ReadyToDestroy = true;
 	}
 	public virtual void  OnBecameInvisible (){
 	    if (onlyIfNotVisible) ReadyToDestroy = true;

@@ -44,5 +44,6 @@ public class TraceFX : MonoBehaviour
 	{
 		// Resets the end point so a re-enabled trace starts again at minZ.
 		z = minZ;
+		RemainActivityTime = Time.time + ActivityTime;
 	}
 }

@@ -23,6 +23,7 @@ public class WeaponAnimation : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
+		WeaponStatus lastStatus = weaponStatus;
 		weaponStatus = weaponScript.weaponStatus;
 	
 		if (animation)
@@ -31,7 +32,7 @@ public class WeaponAnimation : MonoBehaviour
 			{
 				// Queued after the current clip completes, so idle never cuts a fire or reload
 				// clip short.
-				case WeaponStatus.idle: if (idleAnimation) animation.CrossFadeQueued(idleAnimation.name, 0.3f, QueueMode.CompleteOthers); break;
+				case WeaponStatus.idle: if (idleAnimation && lastStatus != WeaponStatus.idle) animation.CrossFadeQueued(idleAnimation.name, 0.3f, QueueMode.CompleteOthers); break;
 				case WeaponStatus.fire: if (fireAnimation) 
 				{
 					// Rewinding restarts a clip that is still playing, so rapid shots each show

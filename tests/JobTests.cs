@@ -167,13 +167,12 @@ public class JobTests
 		TimedDestruction hidden = new GameObject("hidden").AddComponent<TimedDestruction>();
 		plain.lifeTime = hidden.lifeTime = 1;
 		hidden.onlyIfNotVisible = true;
-		Run(5);
+		Run(1);
+		hidden.gameObject.SendMessage("OnBecameVisible", null);
+		Run(4);
 		Assert.True(plain);
 		Run(1);
 		Assert.False(plain);
-		hidden.gameObject.SendMessage("OnBecameInvisible", null);
-		hidden.gameObject.SendMessage("OnBecameVisible", null);
-		Run(1);
 		Assert.True(hidden);
 		hidden.gameObject.SendMessage("OnBecameInvisible", null);
 		Run(1);
@@ -231,7 +230,7 @@ public class JobTests
 		trace.gameObject.SetActive(true);
 		Run(1);
 		Assert.Equal(0.5f, line.GetPosition(1).z);
-		Run(1);
+		Run(2);
 		Assert.True(trace.gameObject.activeSelf);
 		Run(1);
 		Assert.False(trace.gameObject.activeSelf);
@@ -282,6 +281,7 @@ public class JobTests
 		Assert.True(g.animation.IsPlaying("fire"));
 		Run(1);
 		Assert.True(g.animation.IsPlaying("idle"));
+		Assert.Empty(g.animation.queued);
 		weapon.ammo.inReload = true;
 		Run(1);
 		Assert.True(g.animation.IsPlaying("reload"));

@@ -202,11 +202,12 @@ namespace UnityEngine
 		public float length;
 	}
 
-	// One clip plays at a time; a queued one starts when it ends.
+	// One clip plays at a time; queued ones follow in turn.
 	public class Animation : Behaviour
 	{
 		Dictionary<string, AnimationClip> clips = new Dictionary<string, AnimationClip>();
-		string current, queued;
+		internal List<string> queued = new List<string>();
+		string current;
 		float time;
 
 		public void AddClip (AnimationClip clip, string newName) { clips[newName] = clip; }
@@ -222,7 +223,7 @@ namespace UnityEngine
 		public void CrossFadeQueued (string animation, float fadeLength, QueueMode queue)
 		{
 			if (current == null) Play(animation);
-			else queued = animation;
+			else queued.Add(animation);
 		}
 
 		internal void Step (float deltaTime)
@@ -230,8 +231,9 @@ namespace UnityEngine
 			time += deltaTime;
 			if (current == null || time < clips[current].length) return;
 			current = null;
-			if (queued != null) Play(queued);
-			queued = null;
+			if (queued.Count == 0) return;
+			Play(queued[0]);
+			queued.RemoveAt(0);
 		}
 	}
 
