@@ -21,7 +21,7 @@ public class AmmoHolder
 	}
 
 	// проверка достаточности боезапаса
-	public virtual bool isEnoughAmmo () { return ((currentHoldersNum>0 && currentAmmoInHolder>0)?true:false); }
+	public virtual bool isEnoughAmmo () { return currentHoldersNum>0 && currentAmmoInHolder>0; }
 	
 	// увеличение боезапаса. при первом инкременте устанавливаем флаг на перезарядку
 	public virtual void incAmmo () 

@@ -14,12 +14,11 @@ public class MaterialGeneric : MonoBehaviour
 		// ---------------------
 		// Добавлят декаль на поверхность объекта
 		
-		GameObject newDecal;
 		if(decal)
 		{
 			if(createDecals)
 			{
-				newDecal = (GameObject)Instantiate(decal, hitInfo.point, decal.transform.rotation);
+				GameObject newDecal = (GameObject)Instantiate(decal, hitInfo.point, decal.transform.rotation);
 				newDecal.SetActive(true);
 				
 				// Небольшой сдвиг, который позволяет избежать эффекта surface aliasing
@@ -87,8 +86,8 @@ public class MaterialGeneric : MonoBehaviour
 		{
 			if(wreck)
 			{
-				GameObject wreck1 = (GameObject)Instantiate(wreck, transform.position, transform.rotation);
-				wreck1.SetActive(true);
+				GameObject newWreck = (GameObject)Instantiate(wreck, transform.position, transform.rotation);
+				newWreck.SetActive(true);
 			}
 			Destroy(gameObject);
 		}

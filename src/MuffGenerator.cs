@@ -16,9 +16,8 @@ public virtual void Start ()
 
 public virtual void Activate ()
 {
-	GameObject muffInstance;
 	// Each call spawns a new shell, and nothing here removes the copies.
-	muffInstance = (GameObject) Instantiate(muff, transform.position, transform.rotation);	
+	GameObject muffInstance = (GameObject) Instantiate(muff, transform.position, transform.rotation);	
 	
 	
 	muffInstance.SetActive(true);

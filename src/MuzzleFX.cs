@@ -12,9 +12,8 @@ public virtual void Update ()
 	// flash flickers.
 	transform.localScale = scaleVector*Random.Range(scaleParam, scaleParam*3);
 	// The roll angle is redrawn each frame, at most 90 * rotationSpeed degrees (45 by default).
-	float tmp = Random.Range(0f, 90*rotationSpeed);
 	Vector3 angles = transform.localEulerAngles;
-	angles.z = tmp;
+	angles.z = Random.Range(0f, 90*rotationSpeed);
 	transform.localEulerAngles = angles;
 }
 }
