@@ -1,4 +1,4 @@
-// The start: the host's part. Builds one small scene in code, plays frames with the stand-in's
+// Plays the host's part: builds one small scene in code, plays frames with the stand-in's
 // frame step and prints what the scripts did.
 using System;
 using System.Linq;

@@ -1,12 +1,12 @@
-// A test a job of ../shared/jobs.md, driven by the stand-in's frame step, then the rules they rest on.
+// Tests of the scripts, driven by the stand-in's frame step.
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class WeaponsTests
 {
-	public JobTests () { Engine.Clear(); }
+	public WeaponsTests () { Engine.Clear(); }
 
 	static void Run (int frames) { for (int i = 0; i < frames; i++) Engine.Frame(0.25f); }
 
